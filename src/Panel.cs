@@ -1,0 +1,13 @@
+using UnityEngine;
+
+/// <summary>
+/// Component with no behaviour of its own.
+/// </summary>
+public class Panel : MonoBehaviour {
+
+    void Start() {
+    }
+
+    void Update() {
+    }
+}
