@@ -1,5 +1,6 @@
 using UnityEngine;
 using TMPro;
+using UnityEngine.Advertisements;
 
 /// <summary>
 /// The panel opens only when no undos remain and closes by itself once some are available again.
@@ -11,6 +12,19 @@ public class UndoWatchAdsPanel : MonoBehaviour {
         if (GameInstance.Instance.undo == 0) {
             GetComponent<EasyTween>().OpenCloseObjectAnimation();
         }
+    }
+
+    /// <summary>
+    /// Shows a rewarded ad; one watched to the end earns an undo.
+    /// </summary>
+    public void WatchAd() {
+        Advertisement.Show("rewardedVideo", new ShowOptions {
+            resultCallback = result => {
+                if (result == ShowResult.Finished) {
+                    GameInstance.Instance.AddUndo(1);
+                }
+            }
+        });
     }
 
     public void Update() {
