@@ -22,11 +22,10 @@ public class Gamemodes : MonoBehaviour
 
         CheckAvailability();
 
-        // Next then Previous redraws the current entry and rechecks its lock without moving the
-        // index. The exception is when the index is already the last entry: Next cannot advance,
-        // so Previous leaves it one lower.
+        // Next from one below redraws the current entry and rechecks its lock without moving the
+        // index, at the last entry too.
+        index--;
         Next();
-        Previous();
     }
 
     public void StartMode()
@@ -123,8 +122,8 @@ public class Gamemodes : MonoBehaviour
             StartMode();
         }
         open = true;
+        index--;
         Next();
-        Previous();
     }
 
     void Update()

@@ -97,9 +97,8 @@ public class Tween : MonoBehaviour
 
         if (angle)
         {
-            // Uses the quaternion's z component, not an angle in degrees, as the starting value,
-            // and replaces x and y rotation with zero.
-            transform.rotation = Quaternion.Euler(new Vector3(0f, 0f, Evaluate(transform.rotation.z, on ? angleValues.end : angleValues.start, animationSpeed * Time.deltaTime)));
+            // Starts from the z angle in degrees and replaces x and y rotation with zero.
+            transform.rotation = Quaternion.Euler(new Vector3(0f, 0f, Evaluate(transform.eulerAngles.z, on ? angleValues.end : angleValues.start, animationSpeed * Time.deltaTime)));
         }
 
         if (graphic)
