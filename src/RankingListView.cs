@@ -31,6 +31,7 @@ public class RankingListView : ListView {
             NotLoggedFallback();
             return;
         }
+        transform.localScale = Vector3.one;
         // Rows go under this object when no parent is set.
         if (parent == null) {
             parent = transform;
