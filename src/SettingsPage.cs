@@ -61,6 +61,7 @@ public class SettingsPage : Page {
             index = LeanLocalization.CurrentLanguages.Count + index;
         }
         LeanLocalization.CurrentLanguage = LeanLocalization.CurrentLanguages[index % LeanLocalization.CurrentLanguages.Count];
+        languageDisplayer.text = GetLocaleLanguageName(LeanLocalization.CurrentLanguage);
     }
 
     public void NextLanguage() {
@@ -76,5 +77,6 @@ public class SettingsPage : Page {
             index = LeanLocalization.CurrentLanguages.Count + index;
         }
         LeanLocalization.CurrentLanguage = LeanLocalization.CurrentLanguages[index % LeanLocalization.CurrentLanguages.Count];
+        languageDisplayer.text = GetLocaleLanguageName(LeanLocalization.CurrentLanguage);
     }
 }
