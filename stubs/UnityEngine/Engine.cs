@@ -176,7 +176,7 @@ namespace UnityEngine
                         yield return f;
         }
 
-        static bool IsSerialized(FieldInfo f) => (f.IsPublic || f.IsDefined(typeof(SerializeField))) && !f.IsInitOnly && !f.IsNotSerialized;
+        static bool IsSerialized(FieldInfo f) => (f.IsPublic || f.IsDefined(typeof(SerializeField))) && !f.IsInitOnly;
 
         static bool IsSerializableClass(Type t) => t.IsClass && !t.IsAbstract && !typeof(Object).IsAssignableFrom(t)
             && t.Assembly != typeof(object).Assembly && t.IsDefined(typeof(SerializableAttribute), false);
