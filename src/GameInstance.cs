@@ -1,5 +1,6 @@
 using System.Collections.Generic;
 using System.IO;
+using System.Linq;
 using UnityEngine;
 using UnityEngine.Events;
 
@@ -143,7 +144,7 @@ public class GameInstance : MonoBehaviour
 		}
 		// The unlocked sizes, dot-separated, as Gamemodes.CheckAvailability reads them.
 		var unlockedFile = Application.persistentDataPath + "/d";
-		if (won && !new List<string>(File.ReadAllText(unlockedFile).Split('.')).Contains("" + (size.x + 1)))
+		if (won && !File.ReadAllText(unlockedFile).Split('.').Contains("" + (size.x + 1)))
 		{
 			File.AppendAllText(unlockedFile, "." + (size.x + 1));
 		}
