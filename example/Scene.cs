@@ -115,9 +115,10 @@ public static class Scene
         Themed(Make("Used", cellImage.transform).AddComponent<Image>(), ThemedUIElement.ColorType.Background);
         Label("Number", cellImage.transform);
         scores.gameImageView.numberButtonImage = cellImage;
-        scores.gameImageView.loadingIndicator = Make("Loading", scores.transform, typeof(Image)).AddComponent<Rotator>().gameObject;
-        scores.gameImageView.loadingIndicator.GetComponent<Rotator>().axis = new Vector3(0, 0, -1);
-        scores.gameImageView.loadingIndicator.GetComponent<Rotator>().speed = 180;
+        var loading = Make("Loading", scores.transform, typeof(Image)).AddComponent<Rotator>();
+        loading.axis = new Vector3(0, 0, -1);
+        loading.speed = 180;
+        scores.gameImageView.loadingIndicator = loading.gameObject;
         scores.gameImageView.noDataFallback = Label("No data", scores.transform, "No game played yet").gameObject;
         scores.rankingListView = Make("Ranking", scores.transform).AddComponent<RankingListView>();
         var row = Make("Ranking row", prefabs).AddComponent<RankingListViewItem>();

@@ -63,7 +63,7 @@ public class GameInstance : MonoBehaviour
 	/// </summary>
 	public void NumberClick(NumberButton button)
 	{
-		if (button.used || !Panel.GetPossibleButtons(lastButton).Contains(button))
+		if (!Panel.GetPossibleButtons(lastButton).Contains(button))
 		{
 			soundEffects.PlayOneShot(button.wrongClick);
 			return;
