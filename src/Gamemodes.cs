@@ -121,7 +121,10 @@ public class Gamemodes : MonoBehaviour
         {
             StartMode();
         }
-        open = true;
+        else
+        {
+            open = true;
+        }
         index--;
         Next();
     }
