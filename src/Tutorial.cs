@@ -115,6 +115,7 @@ public static class Tutorial
 				break;
 			case 5:
 				ShowPrompt("tutorial_6");
+				GameInstance.Instance.onUndo.RemoveAllListeners();
 				// Recentres the prompt so it does not cover the score and high score displays
 				// being circled.
 				tutorialPrompt.GetComponent<RectTransform>().anchorMin = new Vector2(0.5f, 0.5f);
