@@ -159,7 +159,7 @@ public static class Scene
         var colors = Make("Colors scroll", settings.transform).AddComponent<ScrollRect>().gameObject.AddComponent<ScrollSelection>();
         var color = Make("Color", prefabs, typeof(Image)).AddComponent<Button>();
         color.targetGraphic = color.GetComponent<Image>();
-        Make("Colors", colors.transform).AddComponent<ColorsList>().colorButton = color.gameObject;
+        colors.gameObject.AddComponent<ColorsList>().colorButton = color.gameObject;
         MakeButton<Button>("Settings back", settings.transform, () => main.SwitchFrom(settings));
         MakeButton<Button>("Settings", main.transform, () => main.SwitchTo(settings));
 

@@ -32,8 +32,8 @@ public class ScrollSelection : MonoBehaviour, IPointerDownHandler, IPointerUpHan
 
     public void OnPointerUp(PointerEventData eventData) {
         editing = false;
-        // Multiplying by 1 gives only index 0 or 1: any position above 0 rounds up to 1.
-        currentIndex = Mathf.CeilToInt(1 * scroll.horizontalNormalizedPosition);
+        // Item i sits at i / (items - 1) of the way; a position past an item rounds up to the next.
+        currentIndex = Mathf.CeilToInt((transform.childCount - 1) * scroll.horizontalNormalizedPosition);
         if (currentIndex < 0) {
             currentIndex = 0;
         }
@@ -41,6 +41,6 @@ public class ScrollSelection : MonoBehaviour, IPointerDownHandler, IPointerUpHan
 
     void Update() {
         if(!editing)
-        scroll.horizontalNormalizedPosition = Mathf.Lerp(scroll.horizontalNormalizedPosition, 1 - (1f / (currentIndex + 1)), 8 * Time.deltaTime);
+        scroll.horizontalNormalizedPosition = Mathf.Lerp(scroll.horizontalNormalizedPosition, Mathf.InverseLerp(0, transform.childCount - 1, currentIndex), 8 * Time.deltaTime);
     }
 }
