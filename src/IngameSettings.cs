@@ -18,12 +18,12 @@ public class IngameSettings : Displayer
 
 	public override void Display()
 	{
-		((Text)music.transform.Find("Background/Checkmark").gameObject.GetComponent<TextUnicode>()).color = music.isOn ? Color.red : new Color(0, 0, 0, 0);
-		((Text)sound.transform.Find("Background/Checkmark").gameObject.GetComponent<TextUnicode>()).color = sound.isOn ? Color.red : new Color(0, 0, 0, 0); ;
-
-		// The toggles show the mute flags, so a ticked box means muted; checkmark colours are set
-		// from the previous toggle state.
+		// The toggles show the mute flags, so a ticked box means muted; checkmark colours then follow
+		// the toggles.
 		music.isOn = GameInstance.Instance.isMusicMute;
 		sound.isOn = GameInstance.Instance.isSFXMute;
+
+		((Text)music.transform.Find("Background/Checkmark").gameObject.GetComponent<TextUnicode>()).color = music.isOn ? Color.red : new Color(0, 0, 0, 0);
+		((Text)sound.transform.Find("Background/Checkmark").gameObject.GetComponent<TextUnicode>()).color = sound.isOn ? Color.red : new Color(0, 0, 0, 0); ;
 	}
 }
