@@ -80,6 +80,9 @@ public class GameTests : IDisposable
         Assert.Equal("5x5", GameInstance.Panel.gameSize.ToString());
         Assert.Equal(25, GameInstance.Panel.buttons.Count);
         Assert.Equal("Cell 4 4", GameInstance.Panel.buttons.Last().name);
+        Tap("Cell 0 0");
+        Tap("Play");
+        Assert.Equal(1, Game.currentNumber);
     }
 
     [Fact]
@@ -178,6 +181,12 @@ public class GameTests : IDisposable
         Assert.Equal(dark.fontColor, GameObject.Find("Language").GetComponent<TextMeshProUGUI>().color);
         Assert.Equal(new Color(1, 0.5f, 0), GameObject.Find("Title").GetComponent<TextMeshProUGUI>().color);
         Assert.Equal(dark.backgroundColor, Camera.main.backgroundColor);
+        var colors = UnityEngine.Object.FindObjectOfType<ScrollSelection>();
+        colors.GetComponent<ScrollRect>().horizontalNormalizedPosition = 1;
+        Tap("Colors scroll");
+        Wait(2);
+        Assert.True(colors.GetComponent<ScrollRect>().horizontalNormalizedPosition > 0.99f);
+        Assert.Equal(colors.transform.GetChild(2).gameObject, colors.currentItem);
         Build();
         Assert.Equal("Dark", Game.currentTheme.name);
         Assert.Equal(dark.backgroundColor, Camera.main.backgroundColor);
@@ -272,6 +281,9 @@ public class GameTests : IDisposable
         Tap("Cell 3 0");
         Assert.Null(Cell(0, 3).GetComponent<Breath>());
         Assert.Equal(4, Game.undo);
+        Tap("Undo");
+        Assert.Equal("Here are your score and your best score.", Text("Tutorial text"));
+        Tap("Cell 3 0");
         Tap("Undo");
         Assert.Equal("Here are your score and your best score.", Text("Tutorial text"));
         for (int i = 0; i < 3; i++)
