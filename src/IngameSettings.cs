@@ -23,7 +23,7 @@ public class IngameSettings : Displayer
 		music.isOn = GameInstance.Instance.isMusicMute;
 		sound.isOn = GameInstance.Instance.isSFXMute;
 
-		((Text)music.transform.Find("Background/Checkmark").gameObject.GetComponent<TextUnicode>()).color = music.isOn ? Color.red : new Color(0, 0, 0, 0);
-		((Text)sound.transform.Find("Background/Checkmark").gameObject.GetComponent<TextUnicode>()).color = sound.isOn ? Color.red : new Color(0, 0, 0, 0); ;
+		music.transform.Find("Background/Checkmark").gameObject.GetComponent<TextUnicode>().color = music.isOn ? Color.red : new Color(0, 0, 0, 0);
+		sound.transform.Find("Background/Checkmark").gameObject.GetComponent<TextUnicode>().color = sound.isOn ? Color.red : new Color(0, 0, 0, 0);
 	}
 }

@@ -19,7 +19,7 @@ public class ScoreDisplayer : Displayer {
     public override void Display() {
         if (localizedFormat == "" ) {
             // The format string needs a {0} placeholder for the score.
-            text.text = string.Format(format, "" + GameInstance.Instance.score); ;
+            text.text = string.Format(format, "" + GameInstance.Instance.score);
         } else {
             text.text = string.Format(LeanLocalization.GetTranslation("endgame_score").Text, "" + GameInstance.Instance.score);
         }

@@ -174,7 +174,7 @@ public static class Tutorial
 			// Circle i goes to position i, so the scene needs at least as many TutorialCircle
 			// objects as positions, or indexing fails.
 			var circle = GameObject.FindObjectsOfType<TutorialCircle>()[i];
-			circle.transform.position = (Vector3)position[i];
+			circle.transform.position = position[i];
 			circle.duration = duration;
 			circle.Init();
 		}

@@ -103,8 +103,7 @@ public class Tween : MonoBehaviour
 
         if (graphic)
         {
-            Color newColor = Evaluate(graphicValues.target.color, on ? graphicValues.end : graphicValues.start, animationSpeed * Time.deltaTime);
-            graphicValues.target.color = newColor;
+            graphicValues.target.color = Evaluate(graphicValues.target.color, on ? graphicValues.end : graphicValues.start, animationSpeed * Time.deltaTime);
         }
 
         // The counter is separate from the animated values and only drives the end events. Passing

@@ -16,7 +16,7 @@ public class UndoButton : MonoBehaviour {
         go.transform.position = transform.position;
         // Requires an active object named exactly "Canvas".
         go.transform.SetParent(GameObject.Find("Canvas").transform);
-        go.transform.localScale = (Vector2.one);
+        go.transform.localScale = Vector2.one;
         go.GetComponent<TextMeshProUGUI>().text = "+" + count;
         GetComponent<AudioSource>().Play();
         Destroy(go, 5);
