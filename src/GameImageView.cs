@@ -56,24 +56,24 @@ public class GameImageView : MonoBehaviour
 
 			for (int i = 0; i < (gameSize.x * gameSize.y); i++)
 			{
-				var data2 = gameData.Split(':')[i];
+				var cellData = gameData.Split(':')[i];
 				var nbi = Instantiate(numberButtonImage).GetComponent<NumberButtonImage>();
 
 				nbi.transform.SetParent(this.transform);
 				nbi.transform.localScale = Vector3.one;
 
-				Debug.Log(data2);
+				Debug.Log(cellData);
 
 				// A single space marks an empty cell; text that does not parse keeps its default
 				// look and number.
-				if (data2 == " ")
+				if (cellData == " ")
 				{
 					nbi.UpdateBackground(NumberButtonImage.BackgroundType.None);
 				}
 				else
 				{
 					int number = 0;
-					if (int.TryParse(data2, out number))
+					if (int.TryParse(cellData, out number))
 					{
 						nbi.number = number;
 						nbi.UpdateBackground(NumberButtonImage.BackgroundType.Used);

@@ -6,21 +6,20 @@ using UnityEngine;
 public class TutorialCircle : MonoBehaviour {
     public float duration = 3;
     public bool closed = true;
-    float p;
+    float time;
     public void Init() {
-        p = 0;
+        time = 0;
         closed = false;
     }
     public void Update() {
         // Time keeps counting while closed, and Init resets it so each opening starts at scale
         // 0.5.
-        p += Time.deltaTime;
+        time += Time.deltaTime;
         if (closed) {
             transform.localScale = Vector2.zero;
             return;
         }
-        var pr = 1f;
-        pr = Mathf.Abs(Mathf.Sin(p)) / 2f + .5f;
-        transform.localScale = new Vector2(pr, pr);
+        var scale = Mathf.Abs(Mathf.Sin(time)) / 2f + .5f;
+        transform.localScale = new Vector2(scale, scale);
     }
 }
